@@ -301,10 +301,7 @@ namespace Excel2CSPro
                 {
                     // open the file and validate the number of rows
 
-                    // Type.GetTypeFromProgID does not work for 64-bit builds
-                    // that is why this interesting code is needed - http://www.ureader.com/message/1024557.aspx
-
-                    excelApplication = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                    excelApplication = new Microsoft.Office.Interop.Excel.Application();
 
                     // The third argument opens the workbook read-only.
                     workbook = excelApplication.Workbooks.Open(this.textBoxExcel.Text, Type.Missing, true, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
@@ -641,7 +638,7 @@ namespace Excel2CSPro
                             // Floor truncates rather than rounds. With 2 decimals, 1.159 becomes
                             // 115, then 1.15 if the decimal character is written. The sign was
                             // removed above, so negative values also truncate toward zero.
-                            value = Math.Floor(value * Math.Pow(10, this.Decimal)); // e.g., 1.15 becomes 115.E-2 or 1.15E2
+                            value = (double) Math.Floor((decimal) value * (decimal) Math.Pow(10, this.Decimal)); // e.g., 1.15 becomes 115.E-2 or 1.15E2
                             
                             // remove the decimal if necessary
                             if ( DecChar )
