@@ -293,7 +293,7 @@ namespace Excel2CSPro
                 Microsoft.Office.Interop.Excel.Workbook workbook = null;
                 int totalCasesWritten = 0;
 
-                Microsoft.Office.Interop.Excel.Application excelApplication;
+                Microsoft.Office.Interop.Excel.Application excelApplication = null;
                 Microsoft.Office.Interop.Excel.Worksheet worksheet;
                 Microsoft.Office.Interop.Excel.Range usedRange;
 
@@ -384,6 +384,10 @@ namespace Excel2CSPro
                         workbook.Saved = true;
                         workbook.Close(Missing.Value, Missing.Value, Missing.Value);
                     }
+
+                    // Excel keeps running hidden until it is told to quit.
+                    if ( excelApplication != null )
+                        excelApplication.Quit();
                 }
 
                 this.progressBar.Value = 0;

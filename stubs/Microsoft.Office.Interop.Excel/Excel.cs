@@ -11,6 +11,11 @@ namespace Microsoft.Office.Interop.Excel
     public class Application
     {
         public Workbooks Workbooks = new Workbooks();
+
+        // Nothing runs beside the program that reads the file, so there is nothing to end.
+        public void Quit()
+        {
+        }
     }
 
     public class Workbooks
