@@ -271,8 +271,8 @@ namespace Excel2CSPro
                     recordText[i] = ' ';
 
                 // convert the starting worksheet, starting row, and column text
-                int startingWorksheet = this.ParseNonNegativeNumber("worksheet", this.textBoxWorksheet.Text);
-                int startingRow = this.ParseNonNegativeNumber("starting row", this.textBoxStartingRow.Text);
+                int startingWorksheet = this.ParsePositiveNumber("worksheet", this.textBoxWorksheet.Text);
+                int startingRow = this.ParsePositiveNumber("starting row", this.textBoxStartingRow.Text);
                 // Columns are assigned to the items in order. Items left over keep the unassigned
                 // marker and are caught below.
                 ProcessColumnText(recordItems, this.textBoxColumns.Text);
@@ -324,7 +324,7 @@ namespace Excel2CSPro
                     {
                         // This stays true only while every cell read so far is empty. A row with
                         // all cells empty is skipped, and the loop still goes on to the next row.
-                        bool atLeastOneCellWasEmpty = true;
+                        bool allCellsWereEmpty = true;
 
                         //copy the record type
                         if ( dictionary.RecTypeLen > 0 )
@@ -344,7 +344,7 @@ namespace Excel2CSPro
                             // empty cells are returned as null; require at least one non-empty cell
                             // if everything's empty, assume this the end of the data
                             if ( dynamicValue != null )
-                                atLeastOneCellWasEmpty = false;
+                                allCellsWereEmpty = false;
 
                             // Every item rewrites its slice on each row, and the record type is
                             // recopied, so the buffer needs no clearing between rows.
@@ -352,7 +352,7 @@ namespace Excel2CSPro
                         }
 
                         // write out a case
-                        if ( !atLeastOneCellWasEmpty )
+                        if ( !allCellsWereEmpty )
                         {
                             // Trailing blanks are dropped, so lines can be shorter than the record
                             // length.
@@ -409,7 +409,7 @@ namespace Excel2CSPro
         /// <summary>
         /// Rejects zero and negatives, since worksheet and row numbers are 1-based.
         /// </summary>
-        private int ParseNonNegativeNumber(string description, string textValue)
+        private int ParsePositiveNumber(string description, string textValue)
         {
             int value;
 
