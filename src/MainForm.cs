@@ -32,7 +32,7 @@ namespace Excel2CSPro
         private void MainForm_Shown(object sender, EventArgs e)
         {
             // process the command line arguments (http://pleac.sourceforge.net/pleac_csharp/csharpism.html#csharpism_comment_4456)
-            Array args = Environment.GetCommandLineArgs();
+            string[] args = Environment.GetCommandLineArgs();
             bool runConversion = false;
 
             // Index 0 is the executable path, so the arguments start at 1.
@@ -42,7 +42,7 @@ namespace Excel2CSPro
                 try
                 {
                     // /excel="some filename" /dcf="another filename" /output="third filename"
-                    string arg = ((string) args.GetValue(i)).Trim();
+                    string arg = args[i].Trim();
 
                     // "run" must start at the second character, as in /run. No value is needed.
                     if ( arg.IndexOf(this.ParameterRun, StringComparison.InvariantCultureIgnoreCase) == 1 ) // allow a single slash or double slash ("//")
@@ -676,8 +676,7 @@ namespace Excel2CSPro
                     {
                         // Numbers in alpha items get up to 15 decimals, formatted with the current
                         // culture, then are cut or padded to Len.
-                        var alphaText = string.Format("{0:0.###############}", value);
-                        return this.EnsureAlphaLength(alphaText);
+                        return this.EnsureAlphaLength(string.Format("{0:0.###############}", value));
                     }
                 }
 
