@@ -12,6 +12,8 @@ namespace Excel2CSPro
     public partial class MainForm : Form
     {
         private string assemblyName;
+        // Command-line parameter names. Both the argument parser and the generated
+        // command line use these, so renaming one changes both.
         private readonly string ParameterRun = "run";
         private readonly string ParameterExcel = "excel";
         private readonly string ParameterDictionary = "dcf";
@@ -565,8 +567,6 @@ namespace Excel2CSPro
                     // [1 - (10 ^ "non dec number of places" - 1) - "adjust for dec"]
                     this.MinValue = 1 - Math.Pow(10, this.NonDecimalLen - 1) - decAdjust;
 
-                    // Command-line parameter names. Both the argument parser and the generated
-                    // command line use these, so renaming one changes both.
                     if ( this.Decimal > 0 && this.DecChar )
                         this.NumericFormattingString = "{0:0." + new string('0', this.Decimal) + "}";    // e.g., "{0:0.00}"
                     else
